@@ -84,11 +84,9 @@ namespace SolreTec.Common.Displays
 			if (_usedDisplays.ContainsKey(index) && _usedDisplays[index] == null)
 			{
 				Log.Info($@"Deactivate display {index}");
+				_blackCamera.targetDisplay = index;
 				_usedDisplays[index] = Instantiate(_blackCamera);
 				_usedDisplays[index].gameObject.SetActive(true);
-				// The target display is set on the template after the copy is made, so the new
-				// copy keeps the template's earlier target.
-				_blackCamera.targetDisplay = index;
 			}
 		}
 

@@ -1,5 +1,4 @@
 using org.ElvoMex.Core;
-using SolreTec.Common.SystemSrc.Components.Scripts.Localization;
 using UnityEngine;
 
 namespace SolreTec.Common.Displays

@@ -7,7 +7,6 @@ using org.ElvoMex.Tools;
 using SolreTec.Common.Internal.Middleware;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using ScenesManager = org.ElvoMex.Runtime.ScenesManager;
 
 namespace SolreTec.Common.StellarPrefabs
 {

@@ -2,7 +2,6 @@ using org.ElvoMex.Core;
 using org.ElvoMex.Tools;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using ScenesManager = org.ElvoMex.Runtime.ScenesManager;
 
 namespace SolreTec.Common.StellarPrefabs
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using org.ElvoMex.Core;
 using org.ElvoMex.Tools;
 using UnityEngine;
-using ScenesManager = org.ElvoMex.Runtime.ScenesManager;
 
 namespace SolreTec.Common.StellarPrefabs
 {

@@ -205,10 +205,9 @@ namespace SolreTec.Common.Utils
 				sumOfWeights += weightsList[i];
 			}
 
-			// The upper bound is exclusive, so the point lies in 0..sum. Weights 2, 3: points 0-2
-			// give index 0, points 3-5 give index 1, so the first index gets one extra slot out of
-			// six.
-			int randomPoint = UnityEngine.Random.Range(0, sumOfWeights + 1);
+			// The upper bound is exclusive, so the point lies in 1..sum. Weights 2, 3: points 1-2
+			// give index 0, points 3-5 give index 1, so each index gets exactly its weight.
+			int randomPoint = UnityEngine.Random.Range(1, sumOfWeights + 1);
 			for (int i = 0; i < count; i++)
 			{
 				randomPoint -= weightsList[i];

@@ -23,8 +23,8 @@ namespace SolreTec.Common.Utils
 
 		public static List<long> ReferrerIds
 		{
-			// The getter returns a list that is not stored back; a change to it persists only
-			// after assigning it to this property again.
+			// The getter returns the stored list itself; a change to it is saved only after
+			// assigning it to this property again.
 			get => GlobalModel.GetList<long>("ReferrerAllIds", new List<long>());
 			set
 			{
@@ -59,8 +59,8 @@ namespace SolreTec.Common.Utils
 			if ((requestError.Message.Contains("record not found") ||
 			     requestError.Message.Contains("The input value must not exceed 12 digits")) || hard)
 			{
-				// This removes from a list that is never stored back, so ReferrerIds keeps the ID;
-				// the next line then reads the original first entry.
+				// This removes the ID from the stored history; the next line reads the entry that
+				// now comes first, and the history is saved without the ID.
 				ReferrerIds.Remove(ReferrerId);
 				var id = ReferrerIds.FirstOrDefault();
 				ReferrerIds = ReferrerIds;

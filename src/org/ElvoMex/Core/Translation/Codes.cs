@@ -55,7 +55,7 @@ namespace org.ElvoMex.Core.Translation
 				case SystemLanguage.Slovak:     return "sk";
 				case SystemLanguage.Slovenian:  return "sl";
 				case SystemLanguage.Spanish:    return "es";
-				case SystemLanguage.Swedish:    return "sw";
+				case SystemLanguage.Swedish:    return "sv";
 				case SystemLanguage.Thai:       return "th";
 				case SystemLanguage.Turkish:    return "tr";
 				case SystemLanguage.Ukrainian:  return "uk";

@@ -29,7 +29,7 @@ namespace org.ElvoMex.Core.Translation
 			Repository = TextRepository.FromResources(languageCodes);
 			sf = Smart.CreateDefaultSmartFormat();
 			// Format errors throw instead of being written into the output.
-			sf.Settings.FormatErrorAction = ErrorAction.ThrowError;
+			sf.Settings.Formatter.ErrorAction = FormatErrorAction.ThrowError;
 		}
 
 		/// <summary>

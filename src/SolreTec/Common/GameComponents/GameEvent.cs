@@ -1,0 +1,10 @@
+namespace SolreTec.Common.GameComponents
+{
+	public static class GameEvent
+	{
+		public enum EGameEventType
+		{
+			ReferrerChanged,
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace SolreTec.Common.StellarPrefabs
+{
+	public enum EGamePrefabType
+	{
+		Background,
+		BgSound,
+	}
+}

@@ -1,0 +1,9 @@
+namespace SolreTec.Common.StellarPrefabs
+{
+	public enum EGameType
+	{
+		Unknown,
+		Lobby,
+		Rocket,
+	}
+}
