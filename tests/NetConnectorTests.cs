@@ -13,13 +13,17 @@ namespace Tests
 	/// </summary>
 	public class NetConnectorTests : SceneTest
 	{
-		private static readonly string Stubs = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../stubs"));
 		private readonly string _device = Directory.CreateTempSubdirectory("nmcli").FullName;
 		private readonly NetConnectorMain _connector;
 
+		static NetConnectorTests()
+		{
+			string stubs = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../stubs"));
+			Environment.SetEnvironmentVariable("PATH", stubs + ":" + Environment.GetEnvironmentVariable("PATH"));
+		}
+
 		public NetConnectorTests()
 		{
-			Environment.SetEnvironmentVariable("PATH", Stubs + ":" + Environment.GetEnvironmentVariable("PATH"));
 			Environment.SetEnvironmentVariable("NMCLI_STAND_IN", _device);
 			File.WriteAllText(Path.Combine(_device, "state"), "disconnected\n");
 			File.WriteAllText(Path.Combine(_device, "networks"), "Home:secret\nCafe:\nHome:secret\n");

@@ -24,11 +24,12 @@ namespace UnityEngine
 		/// </summary>
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
-			GameObject source = original is Component component ? component.gameObject : (GameObject)(Object)original;
+			var component = original as Component;
+			GameObject source = component ? component.gameObject : original as GameObject;
 			GameObject copy = GameObject.Copy(source, parent);
 			copy.name = source.name + "(Clone)";
 			copy.Wake();
-			return original is Component c ? (T)(Object)copy.components[source.components.IndexOf(c)] : (T)(Object)copy;
+			return component ? (T)(Object)copy.components[source.components.IndexOf(component)] : copy as T;
 		}
 
 		public static void Destroy(Object obj)
