@@ -43,6 +43,9 @@ namespace org.ElvoMex.Core.Translation
 			if (!format.StartsWith("app."))
 				return format;
 
+			if (Repository is null)
+				Init(new[] { "ru" });
+
 			try
 			{
 				return Repository.Get(format) ?? "";
