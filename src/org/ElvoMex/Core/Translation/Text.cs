@@ -50,7 +50,7 @@ namespace org.ElvoMex.Core.Translation
 			{
 				return Repository.Get(format) ?? "";
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
 				// A throwing lookup yields null, while a missing text yields "".
 				return null;
@@ -98,20 +98,20 @@ namespace org.ElvoMex.Core.Translation
 			return _Get(format);
 		}
 
-		static string _Get(string var)
+		static string _Get(string key)
 		{
-			if (!var.StartsWith("app."))
-				return var;
+			if (!key.StartsWith("app."))
+				return key;
 			try
 			{
-				if (Repository.Translations.ContainsKey(var))
-					return Repository.Get(var);
+				if (Repository.Translations.ContainsKey(key))
+					return Repository.Get(key);
 
-				return var;
+				return key;
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				return var;
+				return key;
 			}
 		}
 	}
