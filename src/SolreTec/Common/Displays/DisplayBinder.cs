@@ -13,8 +13,7 @@ namespace SolreTec.Common.Displays
 		protected override void BindOnStart()
 		{
 			base.BindOnStart();
-			// The event name follows the pattern "On" + field + "Changed".
-			AutoBind("On" + _field + "Changed", OnValueChanged);
+			AutoBind(Constants.OnChanged(_field), OnValueChanged);
 			OnValueChanged();
 		}
 
