@@ -140,8 +140,7 @@ namespace org.ElvoMex.Core.Translation
 				return RenderToken(type,mods,value,currency) ?? match.Value;
 			});
 			// Hash tokens are replaced first, then brace tags are replaced in that result.
-			string txt2=LegacyRe.Replace(txt, match=>RenderLegacy(match.Groups[1].Value,value,currency));
-			return txt2;
+			return LegacyRe.Replace(txt, match=>RenderLegacy(match.Groups[1].Value,value,currency));
 		}
 	}
 }
