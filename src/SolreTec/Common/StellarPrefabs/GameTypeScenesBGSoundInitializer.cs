@@ -87,7 +87,7 @@ namespace SolreTec.Common.StellarPrefabs
 				{
 					// Assumes the prefab has an AudioSource; without one the clip lookup throws.
 					var targetAudio = prefab.GetComponent<AudioSource>();
-					AudioSource findedAudio = null;
+					AudioSource foundAudio = null;
 
 					// Reusing a source with the same clip keeps the music playing across games
 					// that share it, with no restart.
@@ -95,22 +95,22 @@ namespace SolreTec.Common.StellarPrefabs
 					{
 						if (cachedObject.Value.clip == targetAudio.clip)
 						{
-							findedAudio = cachedObject.Value;
+							foundAudio = cachedObject.Value;
 							break;
 						}
 					}
 
-					if (findedAudio == null)
+					if (foundAudio == null)
 					{
-						findedAudio = Instantiate(targetAudio, _container);
+						foundAudio = Instantiate(targetAudio, _container);
 						isNewObjectCreated = true;
 					}
 
-					_stellarObjectsCache.Add(gameType, findedAudio);
+					_stellarObjectsCache.Add(gameType, foundAudio);
 
 					if (_setOnParentPosition)
 					{
-						findedAudio.transform.position = _container.position;
+						foundAudio.transform.position = _container.position;
 					}
 				}
 			}
@@ -126,27 +126,27 @@ namespace SolreTec.Common.StellarPrefabs
 			// call.
 			_processedSources.Clear();
 
-			foreach (var gameToObject in _stellarObjectsCache.Values)
+			foreach (var cachedSource in _stellarObjectsCache.Values)
 			{
-				if (!_processedSources.Contains(gameToObject))
+				if (!_processedSources.Contains(cachedSource))
 				{
-					if (gameToObject == targetSource)
+					if (cachedSource == targetSource)
 					{
-						ActivateAudio(gameToObject, isNewObjectCreated);
+						ActivateAudio(cachedSource, isNewObjectCreated);
 					}
 					else
 					{
-						DeactivateAudio(gameToObject);
+						DeactivateAudio(cachedSource);
 					}
 
-					_processedSources.Add(gameToObject);
+					_processedSources.Add(cachedSource);
 				}
 			}
 		}
 
 		private void ActivateAudio(AudioSource source, bool force)
 		{
-			// A new source starts inactive-state-independent, so force makes it fade in anyway.
+			// A new source may already be active, as its prefab was, so force makes it fade in anyway.
 			if (force == false)
 			{
 				if (source.gameObject.activeSelf)
